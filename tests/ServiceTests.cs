@@ -112,7 +112,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SendErrorsMailsTheReport()
+        public async Task SendErrorsMailsTheReport()
         {
             var listener = new TcpListener(IPAddress.Loopback, 587);
             listener.Start();
@@ -139,7 +139,7 @@ namespace Tests
             });
 
             new OrderShipmentNotif().SendErrors(new InvalidOperationException("Lost the database"), "wsVersion: 1.0.0 | ID: someone");
-            var message = received.Result;
+            var message = await received;
             listener.Stop();
 
             Assert.Contains("MAIL FROM:<errors@mailer.example>", message);
