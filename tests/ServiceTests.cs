@@ -27,6 +27,7 @@ namespace Tests
                 + " \"shipToAddress1\", \"shipToAddress2\", \"trackNo\", \"shipDate\", \"shipmethod\") VALUES (@p0, @p1, @p2, true, '1 Mill Rd', '2 Oak St', '', @p3, @p4, 'Ground')";
             Sql(insert, "C" + Run, "PO" + Run, "SO" + Run, "TRK" + Run, new DateTime(2026, 1, 15));
             Sql(insert, "C" + Run, "OLD" + Run, "OLD" + Run, "OLD" + Run, new DateTime(2020, 1, 15));
+            Sql(insert, "C" + Run, "NODATE" + Run, "NODATE" + Run, "NODATE" + Run, DBNull.Value);
         }
 
         static object Sql(string sql, params object[] values)
@@ -45,7 +46,7 @@ namespace Tests
         static XDocument Ask(string wsVersion, string id, string password, int queryType, string reference, string since = null, string forwardedFor = null)
         {
             var request = "<wsVersion>" + wsVersion + "</wsVersion>" + (id == null ? "" : "<id>" + id + "</id>") + "<password>" + password + "</password>"
-                + "<queryType>" + queryType + "</queryType><referenceNumber>" + reference + "</referenceNumber>"
+                + "<queryType>" + queryType + "</queryType>" + (reference == null ? "" : "<referenceNumber>" + reference + "</referenceNumber>")
                 + (since == null ? "" : "<shipmentDateTimeStamp>" + since + "</shipmentDateTimeStamp>");
             using (var web = new WebClient())
             {
@@ -68,9 +69,10 @@ namespace Tests
         [InlineData(1, "PO", null)]
         [InlineData(2, "SO", null)]
         [InlineData(3, "", "2025-06-01T00:00:00")]
+        [InlineData(3, null, "2025-06-01T00:00:00")]
         public void AnswersTheSeededShipmentForEachQueryType(int queryType, string reference, string since)
         {
-            var answer = Ask("1.0.0", Email, "secret", queryType, reference == "" ? "" : reference + Run + "|other", since);
+            var answer = Ask("1.0.0", Email, "secret", queryType, string.IsNullOrEmpty(reference) ? reference : reference + Run + "|other", since);
 
             Assert.Empty(Values(answer, "errorMessage"));
             Assert.Equal(new[] { "PO" + Run }, Values(answer, "purchaseOrderNumber"));
@@ -79,6 +81,15 @@ namespace Tests
             Assert.Equal(new[] { "2026-01-15T00:00:00" }, Values(answer, "shipmentDate"));
             Assert.Equal(new[] { "1 Mill Rd", "2 Oak St" }, Values(answer, "address1"));
             Assert.Equal(new[] { "N\\A" }, Values(answer, "address2"));
+        }
+
+        [Fact]
+        public void AnswersAShipmentThatHasNoShipDateYet()
+        {
+            var answer = Ask("1.0.0", Email, "secret", 1, "NODATE" + Run);
+
+            Assert.Empty(Values(answer, "errorMessage"));
+            Assert.Equal(new[] { "NODATE" + Run }, Values(answer, "trackingNumber"));
         }
 
         [Theory]

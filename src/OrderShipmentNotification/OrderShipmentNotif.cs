@@ -32,7 +32,7 @@ namespace OrderShipmentNotification
             string logStatus = "Success";
 
             GetOrderShipmentNotificationRequestQueryType objQueryVersion = request.GetOrderShipmentNotificationRequest.queryType;
-            DateTime _ShipmentDate = Convert.ToString(request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp).Split(' ').First() == "1/1/0001" ? DateTime.Now : request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp;
+            DateTime _ShipmentDate = request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp.Date == DateTime.MinValue ? DateTime.Now : request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp;
 
             string param = string.Format("wsVersion: {0} | ID: {1} | Reference Number: {2} | Shipdate: {3} | QueryType: {4}", request.GetOrderShipmentNotificationRequest.wsVersion, request.GetOrderShipmentNotificationRequest.id, request.GetOrderShipmentNotificationRequest.referenceNumber, _ShipmentDate, objQueryVersion.ToString());
             
@@ -85,7 +85,7 @@ namespace OrderShipmentNotification
 
                 int i = 0;
                 string _refNumber = "",  _salesOrderArray = "";
-                var referenceArray = request.GetOrderShipmentNotificationRequest.referenceNumber.Split('|');
+                var referenceArray = (request.GetOrderShipmentNotificationRequest.referenceNumber ?? "").Split('|');
                 _refNumber = tbl_custs[0].CustomerNumber;
                 if(referenceArray.Length > 1)
                 {
@@ -113,13 +113,13 @@ namespace OrderShipmentNotification
                 foreach (var r in RefnoArray)
                 {
                     //Packages
-                    objPackageArray[i] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage() { trackingNumber = r.trackNo, shipmentMethod = r.shipmethod, shipmentDate = DateTime.Parse(r.shipDate.ToString()) };
+                    objPackageArray[i] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationPackage() { trackingNumber = r.trackNo, shipmentMethod = r.shipmethod, shipmentDate = r.shipDate.GetValueOrDefault() };
                     //ShipFromAddress
                     objShipFromAddressArray[i] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationShipFromAddress(){ address1 = r.shipFromAddress1 == "" ? "N\\A" : r.shipFromAddress1, address2 = r.shipFromAddress2 == "" ? "N\\A" : r.shipFromAddress2, address3 = r.shipFromAddress3 == "" ? "N\\A" : r.shipFromAddress3, address4 = "N\\A", city = r.shipFromCity == "" ? "N\\A" : r.shipFromCity, country = r.shipFromCountry == "" ? "N\\A" : r.shipFromCountry, postalCode = r.shipFromPostalCode == "" ? "N\\A" : r.shipFromPostalCode, region = r.shipFromRegion == "" ? "N\\A" : r.shipFromRegion };
                     //ShipToAddress
                     objShipToAddressArray[i] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocationShipToAddress(){ address1 = r.shipToAddress1 == "" ? "N\\A" : r.shipToAddress1 == " " ? "N\\A" : r.shipToAddress1, address2 = r.shipToAddress2 == "" ? "N\\A" : r.shipToAddress2 == " " ? "N\\A" : r.shipToAddress2, address3 = r.shipToAddress3 == "" ? "N\\A" : r.shipToAddress3 == " " ? "N\\A" : r.shipToAddress3, address4 = "N\\A", city = r.shipToCity == "" ? "N\\A" : r.shipToCity == " " ? "N\\A" : r.shipToCity, country = r.shipToCountry == "" ? "N\\A" : r.shipToCountry == " " ? "N\\A" : r.shipToCountry, postalCode = r.shipToPostalCode == "" ? "N\\A" : r.shipToPostalCode == " " ? "N\\A" : r.shipToPostalCode, region = r.shipToRegion == "" ? "N\\A" : r.shipToRegion == " " ? "N\\A" : r.shipToRegion };
                     //Shipment Location
-                    objShipmentLocationArray[i] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocation() {  complete = true, ShipFromAddress = new[] { objShipFromAddressArray[i] }, ShipToAddress = new[] { objShipToAddressArray[i] }, shipmentDestinationType = shipmentDestinationTypeType.Commercial, PackageArray = new[] { objPackageArray[i] } };
+                    objShipmentLocationArray[i] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrderShipmentLocation() {  complete = Convert.ToBoolean(r.Completed), ShipFromAddress = new[] { objShipFromAddressArray[i] }, ShipToAddress = new[] { objShipToAddressArray[i] }, shipmentDestinationType = Enum.TryParse(r.shipmentDestinationType, out shipmentDestinationTypeType destinationType) ? destinationType : shipmentDestinationTypeType.Commercial, PackageArray = new[] { objPackageArray[i] } };
                     //SalesOrder
                     objSalesOrderArray[i] = new GetOrderShipmentNotificationResponseOrderShipmentNotificationSalesOrder() { salesOrderNumber = r.SalesOrderArray, complete = Convert.ToBoolean(r.Completed), ShipmentLocationArray = new[] { objShipmentLocationArray[i] } };
                     //Order Shipment Notification
@@ -140,6 +140,7 @@ namespace OrderShipmentNotification
             }
             InsertLogs("Shipment Notification", logStatus, param, request.GetOrderShipmentNotificationRequest.id);
             db.Dispose();
+            db1.Dispose();
             return new getOrderShipmentNotificationResponse1(GetOrderShipmentNotificationResponse);
         }
 
