@@ -14,7 +14,7 @@ namespace OrderShipmentNotification
     public class OrderShipmentNotif : OrderShipmentNotificationService
     {
         PromoStandardEntities db = new PromoStandardEntities();
-        CustomerHandler db1 = new CustomerHandler();
+        CustomerHandler customerDb = new CustomerHandler();
 
         public getOrderShipmentNotificationResponse1 getOrderShipmentNotification(getOrderShipmentNotificationRequest1 request)
         {
@@ -31,10 +31,10 @@ namespace OrderShipmentNotification
             List<tbl_Customer> tbl_custs = null;
             string logStatus = "Success";
 
-            GetOrderShipmentNotificationRequestQueryType objQueryVersion = request.GetOrderShipmentNotificationRequest.queryType;
+            GetOrderShipmentNotificationRequestQueryType objQueryType = request.GetOrderShipmentNotificationRequest.queryType;
             DateTime _ShipmentDate = request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp.Date == DateTime.MinValue ? DateTime.Now : request.GetOrderShipmentNotificationRequest.shipmentDateTimeStamp;
 
-            string param = string.Format("wsVersion: {0} | ID: {1} | Reference Number: {2} | Shipdate: {3} | QueryType: {4}", request.GetOrderShipmentNotificationRequest.wsVersion, request.GetOrderShipmentNotificationRequest.id, request.GetOrderShipmentNotificationRequest.referenceNumber, _ShipmentDate, objQueryVersion.ToString());
+            string param = string.Format("wsVersion: {0} | ID: {1} | Reference Number: {2} | Shipdate: {3} | QueryType: {4}", request.GetOrderShipmentNotificationRequest.wsVersion, request.GetOrderShipmentNotificationRequest.id, request.GetOrderShipmentNotificationRequest.referenceNumber, _ShipmentDate, objQueryType.ToString());
             
             try
             {
@@ -42,7 +42,7 @@ namespace OrderShipmentNotification
                 {
                     if (request.GetOrderShipmentNotificationRequest.id != null)
                     {
-                        tbl_custs = db1.tbl_Customer.Where(c => c.Email == request.GetOrderShipmentNotificationRequest.id).ToList();
+                        tbl_custs = customerDb.tbl_Customer.Where(c => c.Email == request.GetOrderShipmentNotificationRequest.id).ToList();
                         if (tbl_custs.Count == 0)
                         {
                             objError.code = 100;
@@ -84,17 +84,17 @@ namespace OrderShipmentNotification
 
 
                 int i = 0;
-                string _refNumber = "",  _salesOrderArray = "";
+                string _customerNumber = "",  _referenceNumber = "";
                 var referenceArray = (request.GetOrderShipmentNotificationRequest.referenceNumber ?? "").Split('|');
-                _refNumber = tbl_custs[0].CustomerNumber;
+                _customerNumber = tbl_custs[0].CustomerNumber;
                 if(referenceArray.Length > 1)
                 {
-                    _salesOrderArray = referenceArray[0];
+                    _referenceNumber = referenceArray[0];
                 }else
                 {
-                    _salesOrderArray = request.GetOrderShipmentNotificationRequest.referenceNumber;
+                    _referenceNumber = request.GetOrderShipmentNotificationRequest.referenceNumber;
                 }
-                var RefnoArray = db.usp_OrderShipmentNotification(_salesOrderArray, _ShipmentDate, objQueryVersion.ToString(), _refNumber).ToList();
+                var RefnoArray = db.usp_OrderShipmentNotification(_referenceNumber, _ShipmentDate, objQueryType.ToString(), _customerNumber).ToList();
                 if (RefnoArray.Count == 0)
                 {
                     objError.code = 301;
@@ -140,7 +140,7 @@ namespace OrderShipmentNotification
             }
             InsertLogs("Shipment Notification", logStatus, param, request.GetOrderShipmentNotificationRequest.id);
             db.Dispose();
-            db1.Dispose();
+            customerDb.Dispose();
             return new getOrderShipmentNotificationResponse1(GetOrderShipmentNotificationResponse);
         }
 
