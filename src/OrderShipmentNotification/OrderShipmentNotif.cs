@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Mail;
 using System.Net;
 using System.Web;
-using OrderShipmentNotification;
 using PromoStandards.InventoryService.Contract.v1;
 
 
